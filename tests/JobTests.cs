@@ -148,7 +148,7 @@ public class JobTests {
 	public void NoiseRisesNearTheEnemyInXOrInLevel1YAndNotInTheMainMenu() {
 		Transform player = Play("blockout_test2");
 		NoiseEffect noise = Find("Camera").GetComponent<NoiseEffect>();
-		Frame();
+		Frame(); // the enemy 5 away; noiseDistance 10 and half the enemy's width
 		Assert.Equal(1 - 5 / 10.5, noise.grainIntensityMin, 3);
 		Assert.Equal(1 - 5 / 10.5, Find("Blue").renderer.material.color.a, 3);
 		player.position.x = 40;
