@@ -57,7 +57,7 @@ public static class Example {
 		follow.cameraTransform = camera.AddComponent<Camera>();
 		follow.height = 2;
 		follow.distance = -10;
-		follow.rotateX = 0.1f;
+		follow.rotateX = 20;
 		EnemyScript chase = enemy.AddComponent<EnemyScript>();
 		chase.speed = 1;
 		chase.enemyStart = Place("EnemyStart", -5);

@@ -127,7 +127,12 @@ public class JobTests {
 		Play("blockout_test2").position = new Vector3(3, 1);
 		Frame();
 		Assert.Equal(new Vector3(3, 3, -10), Find("Camera").position);
-		Assert.Equal(new Quaternion(0.1f, 0, 0, 1), Find("Camera").rotation);
+		// 20 degrees about x: (sin 10, 0, 0, cos 10).
+		Assert.Equal(0.1736, Find("Camera").rotation.x, 3);
+		Assert.Equal(0.9848, Find("Camera").rotation.w, 3);
+		Find("Character").GetComponent<CameraControl>().rotateZ = 180;
+		Frame();
+		Assert.Equal(0.9848, Find("Camera").rotation.z, 3);
 	}
 
 	[Fact]

@@ -15,6 +15,6 @@ public class CameraControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		cameraTransform.transform.position= new Vector3(transform.position.x, transform.position.y + height, transform.position.z + distance);
-		cameraTransform.transform.rotation= new Quaternion(rotateX,rotateY,0,1);
+		cameraTransform.transform.rotation= Quaternion.Euler(new Vector3(rotateX,rotateY,rotateZ));
 	}
 }
