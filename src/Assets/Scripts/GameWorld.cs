@@ -17,19 +17,16 @@ public class GameWorld : MonoBehaviour {
 		hasCrossed = new bool[checkpoint.Length];
 		for(int i = 0; i<checkpoint.Length;i++){
 			hasCrossed[i] = false;
-			string prnt = "The " + i.ToString() + "Checkpoint has been set up";
-			Debug.Log (prnt);
+			Debug.Log ("The " + i.ToString() + "Checkpoint has been set up");
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		for(int i = 0; i<checkpoint.Length;i++){
-			string prnt;
 			if(player.transform.position.x>checkpoint[i].transform.position.x&&!hasCrossed[i]){
 				hasCrossed[i] = true;
-				prnt = "The " + i.ToString() + "Checkpoint has been crossed";
-				Debug.Log(prnt);
+				Debug.Log("The " + i.ToString() + "Checkpoint has been crossed");
 			}
 		}
 
