@@ -1,4 +1,4 @@
-// A test for each job in ../shared/JOBS.md, through the example's scenes and the stand-in's frames.
+// A test for each thing that the scripts do, through the example's scenes and the stand-in's frames.
 using System;
 using System.IO;
 using UnityEngine;
@@ -7,10 +7,10 @@ using Xunit;
 // The stand-in's engine is static: one scene at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class ScriptTests {
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests() { Console.SetOut(log); }
+	public ScriptTests() { Console.SetOut(log); }
 
 	static void Frame(params KeyCode[] keys) { Application.Frame(0.1f, keys); }
 
